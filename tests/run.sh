@@ -11,13 +11,13 @@ list=$(run "" | grep '^[0-9]*) ')
 choice() { echo "$list" | sed -n "s/^\([0-9]*\)) $1\$/\1/p"; }
 out=$(run "$(choice Mono.Data.Sqlite)")
 
-check "job 1: providers numbered from 1, then the prompt" \
+check "providers numbered from 1, then the prompt" \
 	"$(echo "$list" | awk '$1 != NR ")" {n = 0; exit} {n = NR} END {print (n > 0)}')$(echo "$out" | grep -c '^Select provider: ')" 11
-check "job 2: the first ten products through System.Data.Odbc" \
+check "the first ten products through System.Data.Odbc" \
 	"$(run "$(choice System.Data.Odbc)" | grep -v '^[0-9]*) ' | sed 's/^Select provider: //')" \
 	"$(printf '%s\n' 'Adjustable Race' 'Bearing Ball' 'BB Ball Bearing' 'Headset Ball Bearings' Blade \
 		'LL Crankarm' 'ML Crankarm' 'HL Crankarm' 'Chainring Bolts' 'Chainring Nut')"
-check "job 3: another provider is unsupported" "$(echo "$out" | sed -n 's/^Select provider: //p')" \
+check "another provider is unsupported" "$(echo "$out" | sed -n 's/^Select provider: //p')" \
 	"Selected provider is unsupported"
 
 echo "$pass passed, $fail failed"
